@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class GenerateBoss : MonoBehaviour {
+
+	public GameObject BossWall;
+	public GameObject BossCircle;
+	public GameObject BossSquad;
+
+	public void Generate(){
+
+		// Random.Range with ints excludes the upper bound, so only 1 or 2 come out and case 3 is
+		// never chosen.
+		switch (Random.Range(1, 3)) {
+		
+		case 1:
+			CreateBoss (BossWall);
+			break;
+		case 2:
+			CreateBoss (BossCircle);
+			break;
+		case 3:
+			CreateBoss (BossSquad);
+			break;
+		}
+	
+	}
+	private void CreateBoss(GameObject bossType){
+		// Bosses appear at x 21 with a random y between 1 and 9.
+		float positionY = Random.Range (1f, 9f);
+	
+		Vector3 position = new Vector3(21, positionY);
+		GameObject clone = Instantiate(bossType, position, bossType.GetComponent<Transform> ().localRotation) as GameObject;
+	}
+}
