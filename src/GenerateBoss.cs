@@ -8,9 +8,8 @@ public class GenerateBoss : MonoBehaviour {
 
 	public void Generate(){
 
-		// Random.Range with ints excludes the upper bound, so only 1 or 2 come out and case 3 is
-		// never chosen.
-		switch (Random.Range(1, 3)) {
+		// Random.Range with ints excludes the upper bound, so 1 to 3 come out.
+		switch (Random.Range(1, 4)) {
 		
 		case 1:
 			CreateBoss (BossWall);

@@ -53,8 +53,8 @@ public class GenerateEnemy : MonoBehaviour {
 	}
 	public string ChooseMovement(){
 
-		// Yields 1 to 5, so "MoveParabel" in case 6 is never returned.
-		switch (Random.Range(1,6)) {
+		// Yields 1 to 6.
+		switch (Random.Range(1,7)) {
 		case 1:
 			return "MoveCircle";
 		case 2:

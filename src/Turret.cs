@@ -30,6 +30,7 @@ public class Turret : MonoBehaviour {
 		// (friendly level 0) and is destroyed after 5 seconds.
 		if (Time.frameCount % 2000 == 100) {
 			Player = GameObject.Find("Player");
+			playerX = Player.GetComponent<Transform>().position.x;
 			Vector3 position = new Vector3(myX, myY, 0);
 			GameObject clone = Instantiate(MissileType, position, GetComponent<Transform>().localRotation) as GameObject;
 			clone.GetComponent<TargetProjectile>().SetTarget(Player);
@@ -37,8 +38,8 @@ public class Turret : MonoBehaviour {
 			Destroy(clone, 5.0f);
 		}
 
-		// playerX is never assigned here, so it stays 0 and this jump of 40 units only fires if
-		// myX starts below -20.
+		// Once the player, as last seen on firing, is more than 20 units ahead, the turret jumps
+		// 40 units forward.
 		if (playerX > myX+20.0f) {
 			GetComponent<Transform>().position = new Vector3 (myX+40, myY);
 			myX = myX + 40;

@@ -102,13 +102,13 @@ namespace UnityEngine {
 		/// private, on the class or its bases.
 		/// </summary>
 		static void Send (MonoBehaviour behaviour, string message, params object[] args) {
-			if (behaviour.destroyed) {
+			if (behaviour.destroyed || (message == "Start" && behaviour.started)) {
 				return;
 			}
-			if (!behaviour.started) {
-				behaviour.started = true;
+			if (message != "Start" && !behaviour.started) {
 				Send (behaviour, "Start");
 			}
+			behaviour.started = true;
 			for (Type type = behaviour.GetType (); type != null; type = type.BaseType) {
 				MethodInfo method = type.GetMethod (message, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 				if (method != null) {

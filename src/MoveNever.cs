@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Stays where it spawned.
+/// </summary>
+public class MoveNever : Movement {
+
+}
