@@ -21,6 +21,7 @@ public static class Scenes {
 		Engine.Register ("Initialize", () => new GameObject ("Initialize").AddComponent<InitializeGame> ());
 		Engine.Register ("MainMenu", () => new GameObject ("MainMenu").AddComponent<GUIText> ().gameObject.AddComponent<MainMenuScript> ());
 		Engine.Register ("GameLevel", GameLevel);
+		Engine.quit = false;
 		Engine.Load ("Initialize");
 		Engine.Step ();
 		Engine.Step ();
