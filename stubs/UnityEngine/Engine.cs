@@ -124,8 +124,9 @@ namespace UnityEngine {
 		static void Touch () {
 			List<Collider2D> colliders = new List<Collider2D> ();
 			foreach (GameObject obj in objects) {
-				if (obj.GetComponent<Collider2D> ()) {
-					colliders.Add (obj.GetComponent<Collider2D> ());
+				Collider2D collider = obj.GetComponent<Collider2D> ();
+				if (collider) {
+					colliders.Add (collider);
 				}
 			}
 			for (int i = 0; i < colliders.Count; i++) {
@@ -225,8 +226,9 @@ namespace UnityEngine {
 
 		public Component AddComponent (string className) {
 			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies ()) {
-				if (assembly.GetType (className) != null) {
-					return Add ((Component) Activator.CreateInstance (assembly.GetType (className)));
+				Type type = assembly.GetType (className);
+				if (type != null) {
+					return Add ((Component) Activator.CreateInstance (type));
 				}
 			}
 			return null;
@@ -263,15 +265,13 @@ namespace UnityEngine {
 		/// Looks on the object itself, then on its children, found through Transform's parent.
 		/// </summary>
 		public T GetComponentInChildren<T> () where T : Component {
-			if (GetComponent<T> () != null) {
-				return GetComponent<T> ();
-			}
+			T found = GetComponent<T> ();
 			foreach (GameObject child in Engine.objects) {
-				if (child.GetComponent<Transform> ().parent == GetComponent<Transform> () && child.GetComponent<Transform> ().GetComponentInChildren<T> () != null) {
-					return child.GetComponent<Transform> ().GetComponentInChildren<T> ();
+				if (found == null && child.GetComponent<Transform> ().parent == GetComponent<Transform> ()) {
+					found = child.GetComponent<Transform> ().GetComponentInChildren<T> ();
 				}
 			}
-			return null;
+			return found;
 		}
 
 		public bool CompareTag (string tag) {
