@@ -38,7 +38,8 @@ public static class Scenes {
 			return;
 		}
 		Engine.Hold (words.SkipLast (1).Select (name => System.Enum.Parse<KeyCode> (name)).ToArray ());
-		for (int frame = 0; words.Length > 0 && frame < int.Parse (words.Last ()) && !Engine.quit; frame++) {
+		int frames = words.Length > 0 ? int.Parse (words.Last ()) : 0;
+		for (int frame = 0; frame < frames && !Engine.quit; frame++) {
 			Engine.Step ();
 		}
 		Engine.Hold ();
@@ -49,11 +50,13 @@ public static class Scenes {
 	/// </summary>
 	public static string Show () {
 		string line = "t=" + Time.time.ToString ("0.00") + " " + Engine.scene;
-		if (GameObject.Find ("MainMenu")) {
-			line += " | highscore \"" + GameObject.Find ("MainMenu").GetComponent<GUIText> ().text.Replace ("\n", "\\n") + "\" | buttons: " + string.Join (", ", Engine.buttons);
+		GameObject menu = GameObject.Find ("MainMenu");
+		GameObject controller = GameObject.FindWithTag ("GameController");
+		if (menu) {
+			line += " | highscore \"" + menu.GetComponent<GUIText> ().text.Replace ("\n", "\\n") + "\" | buttons: " + string.Join (", ", Engine.buttons);
 		}
-		if (GameObject.FindWithTag ("GameController")) {
-			GameControllerScript game = GameObject.FindWithTag ("GameController").GetComponent<GameControllerScript> ();
+		if (controller) {
+			GameControllerScript game = controller.GetComponent<GameControllerScript> ();
 			Vector3 ship = game.thePlayer.GetComponent<Transform> ().position;
 			line += " | ship " + ship.x.ToString ("0.00") + "," + ship.y.ToString ("0.00")
 				+ (game.thePlayer.GetComponent<PlayerMovement> ().invincible ? " invincible" : "")
