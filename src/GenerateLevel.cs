@@ -42,7 +42,7 @@ public class GenerateLevel : MonoBehaviour {
 		// raising spawn rates over time.
 		if (spawnDelay > 2.0 && Time.time > nextLevel) {
 			spawnDelay = spawnDelay - Random.Range (0.3f, 0.7f);
-			nextLevel = Time.time + Random.Range (7f, 14f) + (1 - spawnDelay);
+			nextLevel = Time.time + Random.Range (7f, 14f);
 			print (spawnDelay);
 		}
 	}

@@ -321,6 +321,10 @@ public class GameTests {
 		nextLevel.SetValue (level, 0f);
 		Engine.Step ();
 		Assert.Equal (shrunk, spawnDelay.GetValue (level));
+		spawnDelay.SetValue (level, 10f);
+		nextLevel.SetValue (level, 0f);
+		Engine.Step ();
+		Assert.InRange ((float) nextLevel.GetValue (level) - Time.time, 7, 14);
 	}
 
 	[Fact]
