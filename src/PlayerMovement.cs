@@ -62,24 +62,27 @@ public class PlayerMovement : MonoBehaviour {
 
 			Move (movementX, movementY);
 
-			if (Input.GetKeyDown(KeyCode.Tab)){
-				weaponsSystem.SwitchWeapon ();
-			}
-			
 			if (Input.GetKey (KeyCode.Space)) {
 				weaponsSystem.PlayerFireLaser();
 				
 			} 
-
-			// K immediately ends the game through a crash.
-			if (Input.GetKeyDown(KeyCode.K)){
-				theController.ThePlayerDamage(true, 0);
-			}
 		} else {
 			// After death the ship drifts right and down slowly.
 			Move (0.01f, -0.01f); //speed down and wait for center
 		}
 
+	}
+
+	// One-shot keys are read once a frame here; the physics step may miss a press or see it twice.
+	void Update () {
+		if (!stopped && Input.GetKeyDown(KeyCode.Tab)){
+			weaponsSystem.SwitchWeapon ();
+		}
+
+		// K immediately ends the game through a crash.
+		if (!stopped && Input.GetKeyDown(KeyCode.K)){
+			theController.ThePlayerDamage(true, 0);
+		}
 	}
 
 	void Move(float forward, float up){
