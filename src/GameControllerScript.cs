@@ -33,10 +33,10 @@ public class GameControllerScript : MonoBehaviour {
 
 	/// <summary>
 	/// Damage is ignored for 0.1 seconds after each hit, so overlapping hits in one moment count
-	/// once; a crash drops life to 0 regardless of damage.
+	/// once, and after the game is over; a crash drops life to 0 regardless of damage.
 	/// </summary>
 	public void ThePlayerDamage(bool crash, int damage){	//überprüft ob der Spieler gecrasht ist oder Schade erhalten hat. / Player hitted or crashed?
-		if (Time.time < invincibleTime) {
+		if (Time.time < invincibleTime || playerlife <= 0) {
 			return;
 		}
 		playerlife = playerlife - damage;
