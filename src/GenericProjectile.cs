@@ -36,7 +36,7 @@ public class GenericProjectile : MonoBehaviour {
 	protected void OutOfBounds(){
 		
 		// The playable area is x 0 to 16 and y 0 to 10; projectiles leaving it are destroyed.
-		if (me.position.x < -0 || me.position.x > 16 || me.position.y < 0 || me.position.y > 10) {
+		if (me.position.x < 0 || me.position.x > 16 || me.position.y < 0 || me.position.y > 10) {
 			Destroy (gameObject);
 		}
 	}

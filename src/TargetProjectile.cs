@@ -21,7 +21,7 @@ public class TargetProjectile : GenericProjectile {
 	}
 	void FixedUpdate () {
 
-		if (target) {;
+		if (target) {
 
 			// Re-aims only every 0.25 seconds, giving the missile a lagging turn.
 			if (Time.time > nextCorrection){
