@@ -13,7 +13,7 @@ public class TargetProjectile : GenericProjectile {
 		Invoke ("OutOfFuel", (Random.Range(0f, 1f) + 2.5f));
 		// Runs after Instantiate returns, so it replaces any target set by the spawner with the
 		// object tagged "Player".
-		SetTarget(GameObject.FindWithTag("Player").gameObject);
+		SetTarget(GameObject.FindWithTag("Player"));
 	}
 	public void SetTarget(GameObject theTarget){
 		target = theTarget.GetComponent<Transform>();

@@ -212,10 +212,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public GameObject gameObject {
-			get { return this; }
-		}
-
 		public T GetComponent<T> () where T : Component {
 			return (T) components.Find (part => part is T);
 		}
