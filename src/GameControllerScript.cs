@@ -14,10 +14,8 @@ public class GameControllerScript : MonoBehaviour {
 
 
 	void Start () {
-		int highscore = PlayerPrefs.GetInt("highscore"); 
-		
-		lifeSlider.GetComponent<Slider> ().maxValue = playerlife;
-		lifeSlider.GetComponent<Slider> ().value = playerlife;
+		lifeSlider.maxValue = playerlife;
+		lifeSlider.value = playerlife;
 
 
 
