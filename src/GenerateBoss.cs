@@ -28,6 +28,6 @@ public class GenerateBoss : MonoBehaviour {
 		float positionY = Random.Range (1f, 9f);
 	
 		Vector3 position = new Vector3(21, positionY);
-		GameObject clone = Instantiate(bossType, position, bossType.GetComponent<Transform> ().localRotation) as GameObject;
+		Instantiate(bossType, position, bossType.GetComponent<Transform> ().localRotation);
 	}
 }
