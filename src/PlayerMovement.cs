@@ -75,13 +75,15 @@ public class PlayerMovement : MonoBehaviour {
 
 	// One-shot keys are read once a frame here; the physics step may miss a press or see it twice.
 	void Update () {
-		if (!stopped && Input.GetKeyDown(KeyCode.Tab)){
-			weaponsSystem.SwitchWeapon ();
-		}
+		if (!stopped) {
+			if (Input.GetKeyDown(KeyCode.Tab)){
+				weaponsSystem.SwitchWeapon ();
+			}
 
-		// K immediately ends the game through a crash.
-		if (!stopped && Input.GetKeyDown(KeyCode.K)){
-			theController.ThePlayerDamage(true, 0);
+			// K immediately ends the game through a crash.
+			if (Input.GetKeyDown(KeyCode.K)){
+				theController.ThePlayerDamage(true, 0);
+			}
 		}
 	}
 
